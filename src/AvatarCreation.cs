@@ -30,6 +30,7 @@ public class AvatarCreation : MonoBehaviour {
 	/// The player controller
 	/// </summary>
 	private Player player;
+	private Game game;
 
 	/// <summary>
 	/// Error panel.
@@ -68,7 +69,8 @@ public class AvatarCreation : MonoBehaviour {
 		// onEndEdit fires only when editing finishes, so username holds the last submitted text,
 		// not what is being typed.
 		input.onEndEdit.AddListener(delegate {setName();});
-		player = GameObject.FindGameObjectWithTag("player").GetComponent<Player>();
+		game = GameObject.FindGameObjectWithTag("game").GetComponent<GameControl>().getGame();
+		player = game.getPlayer();
 
 		//Buttons
 		error = GameObject.Find("Error").GetComponent<Image>();
@@ -81,17 +83,17 @@ public class AvatarCreation : MonoBehaviour {
 		backB.onClick.AddListener(() => back());
 
 		panel = GameObject.FindGameObjectWithTag("panel").GetComponent<PanelControl>();
-		if (player.getPlaying()){ 
+		if (game.getPlaying()){ 
 			//The player is playing and is willing to change some things.
 			//So we set all off the information to get hold of the current one.
 			input.text = player.getUsername();
 			// Assigning input.text from code does not raise onEndEdit, so username is copied by
 			// hand here.
 			setName();
-			image.sprite = player.getAvatar();
+			image.sprite = Resources.Load<Sprite>("Images/Avatar/" + player.getAvatar());
 			// The stored avatar name must match a scene object's name exactly, otherwise Find
 			// returns null and GetComponent throws.
-			panel.setSelected(GameObject.Find(player.getAvatarName()).GetComponent<Button>());
+			panel.setSelected(GameObject.Find(player.getImageName()).GetComponent<Button>());
 		}
 		else{
 			//Default case, the first avatar is selected as he/she will play in a while.
@@ -140,9 +142,9 @@ public class AvatarCreation : MonoBehaviour {
 		}
 		else{
 			//We save all the information given
-			player.setAvatarConf(username, image.sprite, avatarName);
+			player.setAvatarConf(username, image.sprite.name, avatarName);
 			//The player is now playing, everything is correct
-			player.setPlaying(true);
+			game.setPlaying(true);
 
 			//Next scene
 			SceneManager.LoadScene("Dashboard");

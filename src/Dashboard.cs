@@ -68,8 +68,8 @@ public class Dashboard : MonoBehaviour {
 	/// </summary>
 	void Start(){
 		//Acquiring componentse
-		game = GameObject.FindGameObjectWithTag("game").GetComponent<Game>();
-		player = GameObject.FindGameObjectWithTag("player").GetComponent<Player>();
+		game = GameObject.FindGameObjectWithTag("game").GetComponent<GameControl>().getGame();
+		player = game.getPlayer();
 		avatar = GameObject.Find("Avatar image").GetComponent<Image>();
 		changeAv = GameObject.Find("Avatar button").GetComponent<Button>();
 		mission1 = GameObject.Find("Mission 1").GetComponent<Button>();
@@ -89,7 +89,7 @@ public class Dashboard : MonoBehaviour {
 		mission3.onClick.AddListener(() => Mission(3));
 		mission4.onClick.AddListener(() => Mission(4));
 
-		avatar.sprite = player.getAvatar();
+		avatar.sprite = Resources.Load<Sprite>("Images/Avatar/" + player.getAvatar());
 
 		//Days left for the end of the game
 		endDate = game.getEndDate();

@@ -16,6 +16,7 @@ public class Registration : MonoBehaviour {
 	/// The player controller.
 	/// </summary>
 	private Player player;
+	private Game game;
 	
 	/// <summary>
 	/// Dropdown that selects the first relative.
@@ -79,7 +80,8 @@ public class Registration : MonoBehaviour {
 		//Gender, family member information is acquired through use of the receptive 
 		//components.
 		gender = GameObject.FindGameObjectWithTag("gender").GetComponent<Dropdown>();
-		player = GameObject.FindGameObjectWithTag("player").GetComponent<Player>();
+		game = GameObject.FindGameObjectWithTag("game").GetComponent<GameControl>().getGame();
+		player = game.getPlayer();
 	
 		family1 = GameObject.Find("Member1 drop").GetComponent<Dropdown> ();
 		family2 = GameObject.Find("Member2 drop").GetComponent<Dropdown> ();
@@ -113,18 +115,18 @@ public class Registration : MonoBehaviour {
 
 		//If the user is trying to change changing the credentials, then they are put
 		//when he enters the settings.
-		if (player.getRegistering()){ 
+		if (game.getRegistering()){ 
 			emailInput.text = player.getMail();
 			// Assigning text from code does not raise onEndEdit, so the mail is copied by hand.
 			setMail(emailInput);
 			gender.value = player.getGender();
 			// Setting a dropdown value raises onValueChanged only if the value changes, so a
 			// stored index equal to the current one leaves the scene's default picture.
-			family1.value = player.getFamily(0).getValue();
-			family2.value = player.getFamily(1).getValue();
-			// Needs the three members stored by a previous next(), since getFamily is read for
+			family1.value = game.getFamilyMember(0).getValue();
+			family2.value = game.getFamilyMember(1).getValue();
+			// Needs the three members stored by a previous next(), since getFamilyMember is read for
 			// indexes 0 to 2.
-			family3.value = player.getFamily(2).getValue();
+			family3.value = game.getFamilyMember(2).getValue();
 		}
 
 	}
@@ -178,31 +180,31 @@ public class Registration : MonoBehaviour {
 		if (Check()){
 			player.setUserConf(email, gender.value);
 			// Set before leaving so that coming back to this scene fills the fields in again.
-			player.setRegistering(true);
+			game.setRegistering(true);
 
 			int val0 = family1.value;
 			int val1 = family2.value;
 			int val2 = family3.value;
 
-			// Each successful press adds three more Member components to this object.
-			Member fam0 = this.gameObject.AddComponent<Member>();
+			// Each successful press adds three more members to the family.
+			Member fam0 = new Member(null, null, 0, family1.options[val0].text);
 			fam0.setName(family1.options[val0].text);
-			fam0.setImage(family1.options[val0].image);
+			fam0.setImage(family1.options[val0].image.name);
 			// The index is kept so Awake can reselect the same option later.
 			fam0.setValue(val0);
 
-			Member fam1 = this.gameObject.AddComponent<Member>();
+			Member fam1 = new Member(null, null, 0, family2.options[val1].text);
 			fam1.setName(family2.options[val1].text);
-			fam1.setImage(family2.options[val1].image);
+			fam1.setImage(family2.options[val1].image.name);
 			fam1.setValue(val1);
 
-			Member fam2 = this.gameObject.AddComponent<Member>();
+			Member fam2 = new Member(null, null, 0, family3.options[val2].text);
 			fam2.setName(family3.options[val2].text);
-			fam2.setImage(family3.options[val2].image);
+			fam2.setImage(family3.options[val2].image.name);
 			fam2.setValue(val2);
 
 			// Order matters: getFamily(0), (1) and (2) map back to family1, family2 and family3.
-			player.setFamily(fam0, fam1, fam2);	
+			game.setFamily(fam0, fam1, fam2);	
 
 			//enviar dades al player
 			if (gender.value == 0){

@@ -131,6 +131,10 @@ public class DashboardScreen : MonoBehaviour {
 
 			}else{
 				b.gameObject.GetComponentsInChildren<Image>()[2].enabled = true;
+				// Past its 48-hour window, the mission becomes late.
+				if(System.DateTime.Now > game.getMission(idx).getEndDate()){
+					game.getMission(idx).setOnTime(false);
+				}
 				if(game.getMission(idx).isOnTime()){
 					b.gameObject.GetComponentsInChildren<Image>()[4].enabled = true;
 					b.gameObject.GetComponentsInChildren<Image>()[5].enabled = true;

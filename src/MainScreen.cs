@@ -14,9 +14,8 @@ public class MainScreen : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		// Only the first instance is kept. A later Awake does not replace it.
-		if (instance1 == null)
-			instance1 = this;
+		// The live screen: a later Awake (the scene loaded again) replaces it.
+		instance1 = this;
 		control = GameObject.FindGameObjectWithTag("game").GetComponent<GameControl>();
 
 		GameObject.Find("Login button").GetComponent<Button>().onClick.AddListener(delegate(){ next();});

@@ -21,7 +21,7 @@ public class RegistrationScreen : MonoBehaviour {
 	private GameObject panel;
 
 	/// <summary>
-	/// Only the first instance created is kept.
+	/// The live screen: each Awake replaces the instance.
 	/// </summary>
 	private static RegistrationScreen instance2;
 	public static RegistrationScreen Instance {
@@ -30,8 +30,7 @@ public class RegistrationScreen : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		if(instance2 == null)
-			instance2 = this;
+		instance2 = this;
 		control = GameObject.FindGameObjectWithTag("game").GetComponent<GameControl>();
 		game = control.getGame();
 		player = game.getPlayer();

@@ -63,6 +63,9 @@ public class ScoreScreen : MonoBehaviour {
 	}
 
 	public void next() {
+		// The points won are added to the total and the score is posted before pointsToAdd is cleared.
+		game.getPlayer().setPoints(game.getPlayer().getPoints() + game.getPlayer().getPointsToAdd());
+		BDControl.Instance.startPostScores();
 		game.getPlayer().addPoints(0);
 		// Mission 3 goes to the day picker and 5 to Dashboard. The other listed missions go to
 		// SelectPerson, and unlisted numbers leave the screen unchanged.

@@ -54,6 +54,27 @@ public class Session : IDisposable {
 
 	public int Count(string script) => Server.Requests.Count(r => r.script == script);
 
+	public string Scene => Host.Scene;
+
+	// The text of an active object, or null when none is shown under that name.
+	public string Text(string name) => GameObject.Find(name)?.GetComponentInChildren<UnityEngine.UI.Text>()?.text;
+
+	public bool Shown(string name) => GameObject.Find(name) != null;
+
+	// Login, the introduction, the registration (Joan Pare, Maria Mare, Pere Germà) and the avatar
+	// (Anna), up to the dashboard.
+	public Session SignUp() {
+		Do("click Login button", "click Next", "click Next", "click Next", "type Email anna@escola.cat", "choose Member2 drop 1", "choose Member3 drop 2",
+			"type Name1 Joan", "type Name2 Maria", "type Name3 Pere", "click Next", "type Name Anna", "click Next");
+		Assert.Equal("Dashboard", Scene);
+		return this;
+	}
+
+	// Moves a mission's 48-hour window into the past, as if it had been accepted three days ago.
+	public void Expire(int mission) {
+		typeof(Mission).GetField("endDate", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Game.getMission(mission), DateTime.Now.AddDays(-1));
+	}
+
 	public void Dispose() {
 		Server.Stop();
 	}

@@ -40,7 +40,6 @@ public class DashboardTests {
 			Assert.Equal("SelectPerson", s.Scene);
 			s.Do("click Previous", "click Mission 3");
 			Assert.Equal("SelectRoom", s.Scene);
-			((Mission3)g.getMission(3)).setPart1Completed(true);
 			s.Do("click Previous", "click Out button");
 			Assert.True(Host.QuitCalled);
 		}

@@ -19,7 +19,7 @@ public class Session : IDisposable {
 	public readonly string Folder;
 	public string Screen;
 
-	public Session(string folder = null, bool serverUp = true) {
+	public Session(string folder = null, bool serverUp = true, GameServer server = null) {
 		// The engine's state is global: a new run starts with no objects and no screen singletons.
 		Host.Reset();
 		foreach (FieldInfo f in typeof(GameControl).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))) {
@@ -29,15 +29,19 @@ public class Session : IDisposable {
 		}
 		Folder = folder ?? Directory.CreateTempSubdirectory().FullName;
 		Application.persistentDataPath = Folder;
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		Server = new GameServer(port, "anna@escola.cat", "pau@escola.cat") { Log = s => { } };
-		if (serverUp) {
-			Server.Start();
+		if (server == null) {
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			Server = new GameServer(port, "anna@escola.cat", "pau@escola.cat") { Log = s => { } };
+			if (serverUp) {
+				Server.Start();
+			}
+			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+		} else {
+			Server = server;
 		}
-		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
 		Scenes.Register();
 		Screen = Player.Start();
 	}
@@ -63,9 +67,9 @@ public class Session : IDisposable {
 
 	// Login, the introduction, the registration (Joan Pare, Maria Mare, Pere Germà) and the avatar
 	// (Anna), up to the dashboard.
-	public Session SignUp() {
-		Do("click Login button", "click Next", "click Next", "click Next", "type Email anna@escola.cat", "choose Member2 drop 1", "choose Member3 drop 2",
-			"type Name1 Joan", "type Name2 Maria", "type Name3 Pere", "click Next", "type Name Anna", "click Next");
+	public Session SignUp(string mail = "anna@escola.cat", string name = "Anna") {
+		Do("click Login button", "click Next", "click Next", "click Next", "type Email " + mail, "choose Member2 drop 1", "choose Member3 drop 2",
+			"type Name1 Joan", "type Name2 Maria", "type Name3 Pere", "click Next", "type Name " + name, "click Next");
 		Assert.Equal("Dashboard", Scene);
 		return this;
 	}

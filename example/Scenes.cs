@@ -37,19 +37,20 @@ public static class Scenes {
 	}
 
 	// The persistent object tagged "game" (rooms and badges first: GameControl's Awake reads
-	// them), then the login screen.
+	// them; their names are not used by any screen, since the object stays in every scene), then
+	// the login screen.
 	public static void MainScene() {
 		GameObject game = Obj("Game", null);
 		game.tag = "game";
 		GameObject rooms = Obj("Rooms", game);
 		for (int i = 0; i < RoomNames.Length; i++) {
-			Txt("Name", Img("Room" + (i + 1) + " dark", rooms, RoomSprites[i] + "Dark").gameObject, RoomNames[i]);
-			Img("Room" + (i + 1), rooms, RoomSprites[i]);
+			Txt("Room data name", Img("Room data " + (i + 1) + " dark", rooms, RoomSprites[i] + "Dark").gameObject, RoomNames[i]);
+			Img("Room data " + (i + 1), rooms, RoomSprites[i]);
 		}
 		GameObject badges = Obj("Badges", game);
 		string[] badgeNames = { "Psicòleg expert", "Detectiu expert", "Electricista expert", "Periodista expert" };
 		for (int i = 0; i < 4; i++) {
-			Txt("Name", Img("Badge" + (i + 1), badges, "Badge" + (i + 1)).gameObject, badgeNames[i]);
+			Txt("Badge data name", Img("Badge data " + (i + 1), badges, "Badge" + (i + 1)).gameObject, badgeNames[i]);
 		}
 		rooms.AddComponent<RoomCreation>();
 		badges.AddComponent<BadgeCreation>();

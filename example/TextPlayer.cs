@@ -40,7 +40,7 @@ public class TextPlayer {
 		string said = null;
 		switch (words[0]) {
 		case "click":
-			Button b = find(rest)?.GetComponent<Button>();
+			Button b = GameObject.Find(rest)?.GetComponent<Button>();
 			if (b == null) {
 				said = rest + " is not a button";
 			} else if (!b.enabled || !b.interactable) {
@@ -50,7 +50,7 @@ public class TextPlayer {
 			}
 			break;
 		case "type":
-			InputField input = find(words[1])?.GetComponent<InputField>();
+			InputField input = GameObject.Find(words[1])?.GetComponent<InputField>();
 			if (input == null) {
 				said = words[1] + " is not a text field";
 			} else {
@@ -59,7 +59,7 @@ public class TextPlayer {
 			}
 			break;
 		case "choose":
-			Dropdown d = find(string.Join(" ", words.Skip(1).SkipLast(1)))?.GetComponent<Dropdown>();
+			Dropdown d = GameObject.Find(string.Join(" ", words.Skip(1).SkipLast(1)))?.GetComponent<Dropdown>();
 			if (d == null) {
 				said = "no such dropdown";
 			} else {
@@ -67,7 +67,7 @@ public class TextPlayer {
 			}
 			break;
 		case "toggle":
-			Toggle t = find(rest)?.GetComponent<Toggle>();
+			Toggle t = GameObject.Find(rest)?.GetComponent<Toggle>();
 			if (t == null) {
 				said = rest + " is not a toggle";
 			} else {
@@ -86,8 +86,6 @@ public class TextPlayer {
 		Host.RunPending();
 		return (said == null ? "" : "> " + said + "\n") + Screen();
 	}
-
-	private static GameObject find(string name) => GameObject.Find(name);
 
 	// The scene's name, then every active object that shows something, indented by depth.
 	public string Screen() {

@@ -281,12 +281,9 @@ namespace UnityEngine {
 				if (!builders.TryGetValue(next, out System.Action build)) {
 					throw new InvalidOperationException("No scene named " + next);
 				}
-				foreach (GameObject o in objects.Where(o => !o.keep).ToList()) {
-					o.destroyed = true;
-					objects.Remove(o);
-				}
-				components.RemoveAll(c => c.gameObject.destroyed);
-				invokes.RemoveAll(i => i.target.gameObject.destroyed);
+				// The scene's roots go with all they hold; the kept roots stay, children included.
+				destroyLater.AddRange(objects.Where(o => !o.keep && o.transform.parent == null));
+				destroyNow();
 				Scene = next;
 				loading = true;
 				try {

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using System;
 using System.Text;
 using System.Security.Cryptography;
+using System.Globalization;
 
 public class BDControl : MonoBehaviour {
 
@@ -153,11 +154,10 @@ public class BDControl : MonoBehaviour {
         string id_player = control.getGame().getPlayer().getId();
         string mail = control.getGame().getPlayer().getMail();
         string name = control.getGame().getPlayer().getUsername();
-        int score = (int)control.getGame().getPlayer().getPoints();
-        score *= 10000;
+        int score = (int)Math.Round(control.getGame().getPlayer().getPoints() * 10000);
         string avatar = control.getGame().getPlayer().getAvatar();
-        string start = control.getGame().getStartDate().ToString("dd/MM/yyyy HH:mm:ss");
-        string end = control.getGame().getFinishedDate().ToString("dd/MM/yyyy HH:mm:ss");
+        string start = control.getGame().getStartDate().ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+        string end = control.getGame().getFinishedDate().ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
         string hash = Md5Sum(id_player + secretKey);
 
         string post_url = addPlayerURL + "id_player=" + id_player + "&mail=" + WWW.EscapeURL(mail) + "&name=" + WWW.EscapeURL(name) + "&score=" + score
@@ -192,10 +192,9 @@ public class BDControl : MonoBehaviour {
 
         string id_player = control.getGame().getPlayer().getId();
         string name = control.getGame().getPlayer().getUsername();
-        int score = (int)control.getGame().getPlayer().getPoints();
-        score *= 10000;
+        int score = (int)Math.Round(control.getGame().getPlayer().getPoints() * 10000);
         string avatar = control.getGame().getPlayer().getAvatar();
-        string end = control.getGame().getFinishedDate().ToString("dd/MM/yyyy HH:mm:ss");
+        string end = control.getGame().getFinishedDate().ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
         string hash = Md5Sum(id_player + secretKey);
 
         string post_url = addScoreURL + "id_player=" + id_player + "&name=" + WWW.EscapeURL(name) + "&score=" + score
@@ -418,8 +417,8 @@ public class BDControl : MonoBehaviour {
         string onTime = control.getGame().getMission(id).isOnTime() + "";
         string completed = control.getGame().getMission(id).isCompleted() + "";
         string badge = control.getGame().getMission(id).hasBadge() + "";
-        string start = control.getGame().getMission(id).getStartDate().ToString("dd/MM/yyyy HH:mm:ss");
-        string end = control.getGame().getMission(id).getFinishedDate().ToString("dd/MM/yyyy HH:mm:ss");
+        string start = control.getGame().getMission(id).getStartDate().ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+        string end = control.getGame().getMission(id).getFinishedDate().ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
         string id_mission = id_player + id;
         string hash = Md5Sum(id_mission + secretKey);
 
@@ -449,8 +448,8 @@ public class BDControl : MonoBehaviour {
         string onTime = control.getGame().getMission(id).isOnTime() + "";
         string completed = control.getGame().getMission(id).isCompleted() + "";
         string badge = control.getGame().getMission(id).hasBadge() + "";
-        string start = control.getGame().getMission(id).getStartDate().ToString("dd/MM/yyyy HH:mm:ss");
-        string end = control.getGame().getMission(id).getFinishedDate().ToString("dd/MM/yyyy HH:mm:ss");
+        string start = control.getGame().getMission(id).getStartDate().ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+        string end = control.getGame().getMission(id).getFinishedDate().ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
         string id_mission = id_player + id;
         string hash = Md5Sum(id_mission + secretKey);
 

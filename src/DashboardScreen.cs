@@ -85,6 +85,7 @@ public class DashboardScreen : MonoBehaviour {
 		if(!game.isFinished() && completedCount == 4){
 			game.setFinished(true);
 			game.setFinishedDate();
+			control.Save();
 
 			panelI.SetActive(true);
 			panelI.GetComponentInChildren<Text>().text = "La teva feina aquí ja ha acabat, has completat totes les missions!\n\nAra nomès has d'esperar " + duration.text + " dies per saber quin agent especial ha recuperat més energia i descobrir si ets tu el guanyador.\n\nPots entrar a fer un cop d'ull al rànking sempre que vulguis. Gràcies i fins una altra!";
@@ -182,10 +183,10 @@ public class DashboardScreen : MonoBehaviour {
 		panelR.SetActive(false);
 	}
 	public void CloseBadge(){
-		// If checkTime is false, the badge panel stays open and nothing is awarded. Otherwise it
-		// awards 5 points under current mission 5.
+		// The badge panel closes. If checkTime is false, nothing is awarded. Otherwise it awards 5
+		// points under current mission 5.
+		panelB.SetActive(false);
 		if (game.checkTime()) {
-			panelB.SetActive(false);
 			game.setCurrentMission (5);
 			game.getPlayer().addPoints(5f);
 			SceneManager.LoadScene ("Score");

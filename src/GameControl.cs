@@ -12,7 +12,7 @@ También se utiliza tanto para guardar como para cargar los datos del game en el
 */
 
 public class GameControl : MonoBehaviour {
-	private GameControl control;
+	private static GameControl control;
 	private Game game;
 
 	void Awake () {

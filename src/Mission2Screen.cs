@@ -177,6 +177,7 @@ public class Mission2Screen : MonoBehaviour {
 
 		//End of second part
 		greenP.SetActive(true);
+		panel.SetActive(false);
 		// State 5 makes the next End press record the answer.
 		currentPanel = 5;
 	}

@@ -77,7 +77,7 @@ public class Mission3P2Screen : MonoBehaviour {
 		// Toggles 0 to 4 map to usage values 1 to 5. If several are on, the last one wins. If none
 		// are on and the group is visible, no usage is set.
 		for(int i = 0; i < 5; i++){
-			Toggle t = usageG.GetComponentsInChildren<Toggle>()[i];
+			Toggle t = usageG.GetComponentsInChildren<Toggle>(true)[i];
 			if(t.isOn == true){
 				app.setUsage(dayT, i+1);				
 			}

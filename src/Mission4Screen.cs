@@ -215,6 +215,7 @@ public class Mission4Screen : MonoBehaviour {
 
 	public void cancel() {
 		panel.SetActive(false);
+		currentPanel = adult ? 8 : 6;
 	}
 
 	public void ok() {

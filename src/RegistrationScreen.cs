@@ -81,11 +81,11 @@ public class RegistrationScreen : MonoBehaviour {
 		}
 		// An empty email is rejected even when it matches a listed entry.
 		if(!c || emailInput.text == null || emailInput.text == "") {
-			panel.GetComponentInChildren<Text>().text = "El correu electrònic introduït no existeix. Prova de nou!";
+			panel.GetComponentInChildren<Text>(true).text = "El correu electrònic introduït no existeix. Prova de nou!";
 			panel.SetActive(true);
 			Invoke("hidePanel", 3f);
 		} else if(faname1.text == null || faname1.text == "" || faname2.text == null || faname2.text == "" || faname3.text == null || faname3.text == "") {
-			panel.GetComponentInChildren<Text>().text = "Has d'introduïr el nom de tots els familiars per continuar!";
+			panel.GetComponentInChildren<Text>(true).text = "Has d'introduïr el nom de tots els familiars per continuar!";
 			panel.SetActive(true);
 			Invoke("hidePanel", 3f);
 		} else {

@@ -66,6 +66,34 @@ public class DashboardTests {
 		}
 	}
 
+	// Quitting at the finish popup keeps the finish; two days after the start the badge popup
+	// closes with no bonus.
+	[Fact]
+	public void TheFinishIsSavedAndALateBadgePopupClosesWithoutTheBonus() {
+		string folder;
+		DateTime finished;
+		using (Session s = new Session().SignUp()) {
+			folder = s.Folder;
+			typeof(Game).GetField("startDate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(s.Game, DateTime.Now.AddDays(-3));
+			for (int i = 1; i <= 4; i++) {
+				s.Game.getMission(i).setUnlocked(true);
+				s.Game.getMission(i).setCompleted(true);
+				s.Game.getMission(i).setBadge(true);
+			}
+			s.Do("click Badges button", "click Previous", "click CloseFinish", "click CloseBadge");
+			Assert.Equal("Dashboard", s.Scene);
+			Assert.False(s.Shown("Info badge"));
+			Assert.Equal(0f, s.Game.getPlayer().getPointsToAdd());
+			finished = s.Game.getFinishedDate();
+			s.Do("click Out button");
+		}
+		using (Session s = new Session(folder)) {
+			s.Do("click Login button");
+			Assert.False(s.Shown("Info finish"));
+			Assert.Equal(finished, s.Game.getFinishedDate());
+		}
+	}
+
 	[Fact]
 	public void AcceptingUnlocksAndDatesTheMissionAndCancelLeavesItLocked() {
 		using (Session s = new Session().SignUp()) {

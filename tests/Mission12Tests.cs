@@ -87,7 +87,7 @@ public class Mission12Tests {
 		using (Session s = new Session().SignUp()) {
 			s.Do("click Mission 2", "click Ok", "click Member1 button");
 			Assert.True(s.Shown("Adult actions") && !s.Shown("Children actions"));
-			s.Do("click Adult 1", "click Adult 2", "click Adult 2", "click Adult 3", "click Next", "click Adult 5", "click Adult 6", "click Next", "click Ok");
+			s.Do("click Adult 1", "click Adult 2", "click Adult 2", "click Adult 3", "click Next", "click Adult 5", "click Adult 6", "click Next", "click Ok", "click Ok");
 			Member joan = s.Game.getFamilyMember(0);
 			Assert.Equal(new[] { true, true, true, false }, joan.getActions().Select(a => a.isCorrect()));
 			Assert.Equal(4, s.Count("addaction.php"));

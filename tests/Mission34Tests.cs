@@ -138,7 +138,9 @@ public class Mission34Tests {
 			Assert.False(s.Shown("Message"));
 			answer(s, "A5.1 A6.1");
 			Assert.True(s.Shown("Message"));
-			s.Do("click Ok");
+			s.Do("click Cancel", "click Previous");
+			Assert.False(s.Shown("Message") || s.Shown("Adult questions 3"));
+			s.Do("click Next", "click Next", "click Ok");
 			Assert.Equal(("Score", 9f), (s.Scene, s.Game.getPlayer().getPointsToAdd()));
 			var answers = s.Game.getFamilyMember(0).getAnswers();
 			Assert.Equal(16, answers.Count);

@@ -75,22 +75,23 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
-		// The object itself first, then its children depth-first. Children that are not active
-		// below this object are skipped; disabled components are included.
-		public T[] GetComponentsInChildren<T>() {
+		// The object itself first, then its children depth-first. Objects that are not active in
+		// the hierarchy are skipped unless includeInactive; disabled components are included.
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
 			List<T> found = new List<T>();
-			collect(found);
+			collect(found, includeInactive);
 			return found.ToArray();
 		}
 
-		private void collect<T>(List<T> found) {
+		private void collect<T>(List<T> found, bool includeInactive) {
+			if (!includeInactive && !activeInHierarchy) {
+				return;
+			}
 			found.AddRange(components.OfType<T>());
 			foreach (Transform child in transform.children) {
-				if (child.gameObject.activeSelf) {
-					child.gameObject.collect(found);
-				}
+				child.gameObject.collect(found, includeInactive);
 			}
 		}
 
@@ -107,8 +108,8 @@ namespace UnityEngine {
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
+		public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 	}
 
 	public class Transform : Component {

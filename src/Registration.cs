@@ -203,7 +203,7 @@ public class Registration : MonoBehaviour {
 			fam2.setImage(family3.options[val2].image.name);
 			fam2.setValue(val2);
 
-			// Order matters: getFamily(0), (1) and (2) map back to family1, family2 and family3.
+			// Order matters: getFamilyMember(0), (1) and (2) map back to family1, family2 and family3.
 			game.setFamily(fam0, fam1, fam2);	
 
 			//enviar dades al player

@@ -45,14 +45,19 @@ public class DashboardTests {
 		}
 	}
 
+	// All four missions completed, each with its badge.
+	private static void completeAll(Session s) {
+		for (int i = 1; i <= 4; i++) {
+			s.Game.getMission(i).setUnlocked(true);
+			s.Game.getMission(i).setCompleted(true);
+			s.Game.getMission(i).setBadge(true);
+		}
+	}
+
 	[Fact]
 	public void FinishingAllMissionsWithAllBadgesGivesTheBonus() {
 		using (Session s = new Session().SignUp()) {
-			for (int i = 1; i <= 4; i++) {
-				s.Game.getMission(i).setUnlocked(true);
-				s.Game.getMission(i).setCompleted(true);
-				s.Game.getMission(i).setBadge(true);
-			}
+			completeAll(s);
 			s.Do("click Badges button", "click Previous");
 			Assert.True(s.Game.isFinished());
 			Assert.StartsWith("La teva feina aquí ja ha acabat", s.Text("Info finish"));
@@ -75,11 +80,7 @@ public class DashboardTests {
 		using (Session s = new Session().SignUp()) {
 			folder = s.Folder;
 			typeof(Game).GetField("startDate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(s.Game, DateTime.Now.AddDays(-3));
-			for (int i = 1; i <= 4; i++) {
-				s.Game.getMission(i).setUnlocked(true);
-				s.Game.getMission(i).setCompleted(true);
-				s.Game.getMission(i).setBadge(true);
-			}
+			completeAll(s);
 			s.Do("click Badges button", "click Previous", "click CloseFinish", "click CloseBadge");
 			Assert.Equal("Dashboard", s.Scene);
 			Assert.False(s.Shown("Info badge"));

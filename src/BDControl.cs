@@ -11,10 +11,10 @@ using System.Globalization;
 
 public class BDControl : MonoBehaviour {
 
-    private static BDControl instance6;
+    private static BDControl instance;
 
     public static BDControl Instance {
-        get { return instance6; }
+        get { return instance; }
     }
 
     static string url = "gamehost.example/gamifiedBcn/";
@@ -42,9 +42,9 @@ public class BDControl : MonoBehaviour {
 
     void Awake()
     {
-        if (instance6 == null)
-            instance6 = this;
-        else if (instance6 != this)
+        if (instance == null)
+            instance = this;
+        else if (instance != this)
         {
             Destroy(gameObject);
             return;

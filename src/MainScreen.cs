@@ -4,18 +4,18 @@ using UnityEngine.SceneManagement;
 using SimpleJSON;
 
 public class MainScreen : MonoBehaviour {
-	private static MainScreen instance1;
+	private static MainScreen instance;
 	private GameControl control;
 
 	private GameObject errorP;
 
 	// Singleton instance
-	public static MainScreen Instance { get { return instance1; } }
+	public static MainScreen Instance { get { return instance; } }
 
 	// Use this for initialization
 	void Awake () {
 		// The live screen: a later Awake (the scene loaded again) replaces it.
-		instance1 = this;
+		instance = this;
 		control = GameObject.FindGameObjectWithTag("game").GetComponent<GameControl>();
 
 		GameObject.Find("Login button").GetComponent<Button>().onClick.AddListener(delegate(){ next();});

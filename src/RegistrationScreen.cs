@@ -23,14 +23,14 @@ public class RegistrationScreen : MonoBehaviour {
 	/// <summary>
 	/// The live screen: each Awake replaces the instance.
 	/// </summary>
-	private static RegistrationScreen instance2;
+	private static RegistrationScreen instance;
 	public static RegistrationScreen Instance {
-		get {return instance2;}
+		get {return instance;}
 	}
 
 	// Use this for initialization
 	void Awake () {
-		instance2 = this;
+		instance = this;
 		control = GameObject.FindGameObjectWithTag("game").GetComponent<GameControl>();
 		game = control.getGame();
 		player = game.getPlayer();

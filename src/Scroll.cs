@@ -6,14 +6,14 @@ y cuando llegan las muestra, una fila por jugador, en el orden del servidor (de 
 */
 
 public class Scroll : MonoBehaviour {
-	private static Scroll instance7;
+	private static Scroll instance;
 
 	public static Scroll Instance {
-		get { return instance7; }
+		get { return instance; }
 	}
 
 	void Awake () {
-		instance7 = this;
+		instance = this;
 	}
 
 	void Start () {

@@ -32,7 +32,7 @@ public class AvatarScreen : MonoBehaviour {
 		image = GameObject.FindGameObjectWithTag ("image").GetComponent<Image>();
 		input = GameObject.FindGameObjectWithTag ("name").GetComponent<InputField>();
 
-		control = GameObject.FindGameObjectWithTag ("game").GetComponent<GameControl>() as GameControl;
+		control = GameObject.FindGameObjectWithTag ("game").GetComponent<GameControl>();
 		game = control.getGame();
 		player = game.getPlayer ();
 		error = GameObject.Find("Error");
@@ -59,7 +59,7 @@ public class AvatarScreen : MonoBehaviour {
 			input.text = player.getUsername();
 			//Si estamos cambiando de user, mirar si ya se ha añadido un valor previo y añadirlo
 			image.sprite = Resources.Load <Sprite> ("Images/Avatar/" + player.getAvatar());
-			previous.gameObject.SetActive (false);
+			previous.SetActive (false);
 			// The button is found by the stored image name, so avatar buttons must carry exactly
 			// that name.
 			p.setSelected (GameObject.Find (player.getImageName ()).GetComponent<Button> ());

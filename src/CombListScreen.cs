@@ -12,7 +12,7 @@ public class CombListScreen : MonoBehaviour {
 	private Image memberIm;
 
 	void Awake() {
-		control = GameObject.FindGameObjectWithTag ("game").GetComponent<GameControl>() as GameControl;
+		control = GameObject.FindGameObjectWithTag ("game").GetComponent<GameControl>();
 		game = control.getGame();
 		GameObject comb1 = GameObject.Find ("Comb1");
 		GameObject comb2 = GameObject.Find ("Comb2");
@@ -64,7 +64,7 @@ public class CombListScreen : MonoBehaviour {
 
 						if (counter > 4) {
 							showCombination (comb5, 4);
-							next.gameObject.SetActive(false);
+							next.SetActive(false);
 						}
 					}
 				}

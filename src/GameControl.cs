@@ -45,10 +45,7 @@ public class GameControl : MonoBehaviour {
 		FileStream f = File.Create(Application.persistentDataPath + "/gameInfo.dat");
 		BinaryFormatter b = new BinaryFormatter();
 
-		Game g = new Game();
-		g = game;
-
-		b.Serialize (f, g);
+		b.Serialize (f, game);
 		f.Close();
 	}
 

@@ -151,7 +151,6 @@ public class Mission2Screen : MonoBehaviour {
 	public void ok() {
 
 		//Actions correct
-		int idx = 0;
 		// Selected actions are the objects tagged selectedC or selectedI. FindGameObjectsWithTag
 		// only returns active objects. Each one is stored on the member and posted to BDControl.
 		actionsCorr = GameObject.FindGameObjectsWithTag("selectedC");
@@ -161,8 +160,6 @@ public class Mission2Screen : MonoBehaviour {
 
 			//Save on BD
 			BDControl.Instance.startPostAction(actionsCorr[i].GetComponent<Text>().text, true, game.getMission(2).getCurrentSelection());
-
-			idx++;
 		}
 
 		//Actions incorrect
@@ -199,7 +196,7 @@ public class Mission2Screen : MonoBehaviour {
 			}
 
 			answer.gameObject.SetActive(false);
-			GameObject.Find("Question").gameObject.SetActive(false);
+			GameObject.Find("Question").SetActive(false);
 
 
 			// Compares the counts of correct and incorrect actions. For example, 4 against 2 gives

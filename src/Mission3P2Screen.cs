@@ -98,7 +98,7 @@ public class Mission3P2Screen : MonoBehaviour {
 		usagePanel.SetActive(false);
 		// Untagging must come after the lookups above, because they find the appliance by this
 		// tag.
-		GameObject.FindGameObjectWithTag("appliance").gameObject.tag = "Untagged";
+		GameObject.FindGameObjectWithTag("appliance").tag = "Untagged";
 
 		//Save on BD
 		BDControl.Instance.startUpdateAppliance(app);

@@ -8,12 +8,12 @@ public class BadgeCreation : MonoBehaviour {
 
 	void Awake() {
 		badges = new List<Badge> ();
-		Image []dats = gameObject.GetComponentsInChildren<Image> ();
+		Image []images = gameObject.GetComponentsInChildren<Image> ();
 
 		// Uses the first four Images. Each Text child gives the badge name and each sprite name
 		// gives the image.
 		for (int i = 0; i < 4; i++) {
-			Badge b = new Badge (dats [i].GetComponentInChildren<Text> ().text, dats [i].sprite.name);
+			Badge b = new Badge (images [i].GetComponentInChildren<Text> ().text, images [i].sprite.name);
 			badges.Add (b);
 		}
 	}

@@ -165,10 +165,10 @@ public class Registration : MonoBehaviour {
 	/// <param name="dr">Dropdown.</param>
 	/// <param name="im">Image.</param>
 	public void ChangeImage(Dropdown dr, Image im){
-		int olarg = dr.value;
+		int i = dr.value;
 		// The selected index reads options directly. An option without an image leaves the Image
 		// with no sprite.
-		im.sprite = dr.options[olarg].image;
+		im.sprite = dr.options[i].image;
 	}
 	
 	/// <summary>

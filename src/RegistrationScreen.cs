@@ -91,14 +91,14 @@ public class RegistrationScreen : MonoBehaviour {
 		} else {
 			// Saving happens only when the email matched and all three names are filled.
 			player.setUserConf(emailInput.text, gender.value);
-			int g = family1.value;
-			int p = family2.value;
-			int q = family3.value;
+			int val1 = family1.value;
+			int val2 = family2.value;
+			int val3 = family3.value;
 			// Each member keeps the dropdown index. The adult check in Mission4Screen compares
 			// against it.
-			Member m1 = new Member(faname1.text, family1.options[g].image.name, g, family1.options[g].text);
-			Member m2 = new Member(faname2.text, family2.options[p].image.name, p, family2.options[p].text);
-			Member m3 = new Member(faname3.text, family3.options[q].image.name, q, family3.options[q].text);
+			Member m1 = new Member(faname1.text, family1.options[val1].image.name, val1, family1.options[val1].text);
+			Member m2 = new Member(faname2.text, family2.options[val2].image.name, val2, family2.options[val2].text);
+			Member m3 = new Member(faname3.text, family3.options[val3].image.name, val3, family3.options[val3].text);
 			// The previous family is cleared first only when a registration already exists.
 			if(game.getRegistering())
 				game.clearFamily();

@@ -8,12 +8,12 @@ public class RoomCreation : MonoBehaviour {
 
 	void Awake() {
 		rooms = new List<Room> ();
-		Image []dats = gameObject.GetComponentsInChildren<Image> ();
+		Image []images = gameObject.GetComponentsInChildren<Image> ();
 
 		// Images come in pairs: the even one gives the name and dark image, the next gives the
 		// image.
 		for (int i = 0; i < 10; i += 2) {
-			Room r = new Room (dats [i].GetComponentInChildren<Text> ().text, dats [i + 1].sprite.name, dats[i].sprite.name);
+			Room r = new Room (images [i].GetComponentInChildren<Text> ().text, images [i + 1].sprite.name, images[i].sprite.name);
 			rooms.Add (r);
 		}
 	}

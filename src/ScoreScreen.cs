@@ -24,27 +24,27 @@ public class ScoreScreen : MonoBehaviour {
 			// the scene.
 			switch(current) {
 				case 1:
-					gameObject.GetComponent<Image>().color = new Color(0.6666667f, 0.29803923f, 0.49019608f);
-					GameObject.Find("Next").GetComponent<Image>().color = new Color(0.99215686f, 0.70980394f, 0.8627451f);
+					gameObject.GetComponent<Image>().color = new Color(170f / 255f, 76f / 255f, 125f / 255f);
+					GameObject.Find("Next").GetComponent<Image>().color = new Color(253f / 255f, 181f / 255f, 220f / 255f);
 					break;
 				case 2:
-					gameObject.GetComponent<Image>().color = new Color(0.29803923f, 0.57254905f, 0.6666667f);
-					GameObject.Find("Next").GetComponent<Image>().color = new Color(0.45490196f, 0.84313726f, 1);
+					gameObject.GetComponent<Image>().color = new Color(76f / 255f, 146f / 255f, 170f / 255f);
+					GameObject.Find("Next").GetComponent<Image>().color = new Color(116f / 255f, 215f / 255f, 1);
 					break;
 				case 3:
-					gameObject.GetComponent<Image>().color = new Color(0.7764706f, 0.6784314f, 0.5294118f);
-					GameObject.Find("Next").GetComponent<Image>().color = new Color(0.99607843f, 0.7254902f, 0.32156864f);
+					gameObject.GetComponent<Image>().color = new Color(198f / 255f, 173f / 255f, 135f / 255f);
+					GameObject.Find("Next").GetComponent<Image>().color = new Color(254f / 255f, 185f / 255f, 82f / 255f);
 					break;
 				case 4:
-					gameObject.GetComponent<Image>().color = new Color(0.50980395f, 0.29803923f, 0.6666667f);
-					GameObject.Find("Next").GetComponent<Image>().color = new Color(0.8784314f, 0.4509804f, 1);
+					gameObject.GetComponent<Image>().color = new Color(130f / 255f, 76f / 255f, 170f / 255f);
+					GameObject.Find("Next").GetComponent<Image>().color = new Color(224f / 255f, 115f / 255f, 1);
 					break;
 			}
 		} else {
 			gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("Images/Backgrounds/Green1");
-			gameObject.GetComponent<Image>().color = new Color(0.27450982f, 0.6666667f, 0.4392157f);
+			gameObject.GetComponent<Image>().color = new Color(70f / 255f, 170f / 255f, 112f / 255f);
 			GameObject.Find("Info panel").GetComponent<Image>().sprite = Resources.Load<Sprite>("Images/Backgrounds/Green2");
-			GameObject.Find("Next").GetComponent<Image>().color = new Color(0.5686275f, 0.99607843f, 0.32156864f);
+			GameObject.Find("Next").GetComponent<Image>().color = new Color(145f / 255f, 254f / 255f, 82f / 255f);
 			GameObject.Find("ChangeText").GetComponent<Text>().text = "Molt bé! Has aconseguit recuperar\n\n\nextres per la teva gran implicació";
 		}
 		Image im2 = GameObject.Find("Avatar image").GetComponent<Image>();

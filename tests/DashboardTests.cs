@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 5, 6 and 13: the dashboard, accepting a mission and the badges.
+// The dashboard, accepting a mission and the badges.
 public class DashboardTests {
 	// Child image idx of a mission button: 2 in progress, 3 completed, 4 and 5 on time, 6 badge.
 	private static bool mark(int mission, int idx) => GameObject.Find("Mission " + mission).GetComponentsInChildren<Image>()[idx].enabled;

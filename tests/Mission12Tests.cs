@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 7, 8, 12 and 14: missions 1 and 2, the score and the ranking.
+// Missions 1 and 2, the score and the ranking.
 public class Mission12Tests {
 	// Adds one combination through Mission1: the emotion, the appliance, Next and Ok.
 	private static string combine(Session s, string emotion, string appliance) {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 9, 10 and 11: mission 3 (rooms, then the usage on both days) and mission 4.
+// Mission 3 (rooms, then the usage on both days) and mission 4.
 public class Mission34Tests {
 	// Places the appliances in the room through Mission3: the palette, Next and Ok.
 	private static void place(Session s, int room, params string[] appliances) {

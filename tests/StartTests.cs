@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 4: login, introduction, registration and avatar.
+// Login, introduction, registration and avatar.
 public class StartTests {
 	[Fact]
 	public void LoginGoesToIntroductionOrToTheSavedDashboardAndShowsTheServerError() {
